@@ -84,6 +84,7 @@ public class MainShopSetting
 		settingBase.selectedEffective = settingBase2.selectedEffective;
 		settingBase.waiterImageSpriteURL = settingBase2.waiterImageSpriteURL;
 		settingBase.waiterImageFileName = settingBase2.waiterImageFileName;
+		settingBase.backgroundTextureName = settingBase2.backgroundTextureName;
 		return settingBase;
 	}
 }

@@ -223,7 +223,7 @@ namespace com.dornetro.unityLibraries.L2 {
 		}
 
 		public static void SetOnClickEvent( this Transform target , Action action ) {
-			actions[ target.gameObject ] = action;
+			SetOnClickEvent( target.gameObject , action );
 		}
 
 		public static void Tap( GameObject target ) {

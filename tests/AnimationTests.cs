@@ -26,9 +26,8 @@ public class AnimationTests : Scene {
 	public void SparkleGrowsAndShrinksAtRandomSpotsAndRestartsWhenReEnabled() {
 		Transform sparkle = new GameObject( "Kirakira" ).GetComponent< FarmShopKirakiraAnimation >().transform;
 		Assert.Equal( 0 , sparkle.localScale.x );
-		Vector3 spot = sparkle.localPosition;
-		Assert.InRange( spot.x , -100 , 99 );
-		Assert.InRange( spot.y , -30 , 69 );
+		Assert.InRange( sparkle.localPosition.x , -100 , 99 );
+		Assert.InRange( sparkle.localPosition.y , -30 , 69 );
 		float largest = 0;
 		for( int frame = 0 ; frame < 400 && ( largest == 0 || sparkle.localScale.x > 0 ) ; frame++ ){
 			Time.Frame( 0.01f );

@@ -9,7 +9,7 @@ public class FarmShopKirakiraAnimation : L2_MonoBehaviour {
 
 	private Transform TF;
 	void OnEnable(){
-		TF = transform as Transform;
+		TF = transform;
 		
 		// Starts at zero scale so it stays hidden until its first animation runs.
 		TF.localScale = new Vector3( 0.0f , 0.0f , 0.0f );

@@ -9,7 +9,7 @@ public class FarmShopTargetAnimation : L2_MonoBehaviour {
 
 	private Transform TF;
 	void OnEnable(){
-		TF = transform as Transform;
+		TF = transform;
 		
 		// Clears earlier tasks first, so re-enabling never runs two bounce loops at once.
 		TaskAllClear();

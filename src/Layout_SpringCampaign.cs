@@ -60,7 +60,7 @@ public class Layout_SpringCampaign : L2_LayoutController {
 			// tap.
 			antiDoubleClick = false;
 			Sound.PlaySEAutoChannel( Asset.Load( "SE_ButtonTap" , typeof( AudioClip ) ) as AudioClip );
-			( GetLayout( "Popup_SpringCampaign500" ).FindUILabel( "Alpha/Contents/NowDia" ) as UILabel ).text = "現在：" + string.Format("{0:#,0}" , GentlmanStone.currentStoneCount ) + "ダイヤ";
+			GetLayout( "Popup_SpringCampaign500" ).FindUILabel( "Alpha/Contents/NowDia" ).text = "現在：" + string.Format("{0:#,0}" , GentlmanStone.currentStoneCount ) + "ダイヤ";
 			( GetLayout( "Popup_SpringCampaign500" ).GetComponent<PopupController>()).OpenPopup();
 		} );
 
@@ -69,7 +69,7 @@ public class Layout_SpringCampaign : L2_LayoutController {
 
 			antiDoubleClick = false;
 			Sound.PlaySEAutoChannel( Asset.Load( "SE_ButtonTap" , typeof( AudioClip ) ) as AudioClip );
-			( GetLayout( "Popup_SpringCampaign2800" ).FindUILabel( "Alpha/Contents/NowDia" ) as UILabel ).text = "現在：" + string.Format("{0:#,0}" , GentlmanStone.currentStoneCount ) + "ダイヤ";
+			GetLayout( "Popup_SpringCampaign2800" ).FindUILabel( "Alpha/Contents/NowDia" ).text = "現在：" + string.Format("{0:#,0}" , GentlmanStone.currentStoneCount ) + "ダイヤ";
 			( GetLayout( "Popup_SpringCampaign2800" ).GetComponent<PopupController>()).OpenPopup();
 		} );
 		#endregion

@@ -36,7 +36,7 @@ public class MusougiriLayoutController : L2_MonoBehaviour {
 	/// starts the sequence.
 	/// </summary>
 	public static void SetStart() {
-		GO = (GameObject)Instantiate(L2.Asset.Load("Layout_Musougiri",typeof(GameObject)) as GameObject);
+		GO = (GameObject)Instantiate(L2.Asset.Load("Layout_Musougiri",typeof(GameObject)));
 		GO.transform.parent = L2_LayoutRoot.lyaoutRootObject.transform;
 		GO.transform.localScale = new Vector3(1,1,1);
 		GO.transform.localPosition = new Vector3(0,0,0);

@@ -134,11 +134,10 @@ public class MusougiriLayoutController : L2_MonoBehaviour {
 		AddAnimationTask("Fire",1.0F,0.5F,0.0F,0.0F,1.0F,Easing.QuinticIn,null,null,(float r4)=>{
 			Fire.alpha = r4;
 		},null);
-		System.Action a = ()=>{
-			AnimationStep2();
-		};
 		// After 2 seconds the title hands over to the flash in AnimationStep2.
-		AddWaitTask("wait",2.0F,null,a);
+		AddWaitTask("wait",2.0F,null,()=>{
+			AnimationStep2();
+		});
 	}
 
 	private void AnimationStep2() {

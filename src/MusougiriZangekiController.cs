@@ -28,18 +28,16 @@ public class MusougiriZangekiController : L2_MonoBehaviour {
 		Zangeki = TF.Find("Zangeki").GetComponent<UISprite>();
 		Zangeki.spriteName = "Musougiri_Zangeki"+zangekiNumber+"_1";
 		gameObject.SetActive(true);
-		System.Action a = ()=>{
-			Zangeki.spriteName = "Musougiri_Zangeki"+zangekiNumber+"_2";
-		};
 		// The frames advance _1 to _2 to _3 through 0.03s waits under the same "Zangeki" task
 		// name.
-		AddWaitTask("Zangeki",0.03f,null,a);
-		a = ()=>{
+		AddWaitTask("Zangeki",0.03f,null,()=>{
+			Zangeki.spriteName = "Musougiri_Zangeki"+zangekiNumber+"_2";
+		});
+		AddWaitTask("Zangeki",0.03f,null,()=>{
 			Zangeki.spriteName = "Musougiri_Zangeki"+zangekiNumber+"_3";
-		};
-		AddWaitTask("Zangeki",0.03f,null,a);
-		AddAnimationTask("Zangeki",0.5F,0,0,1,0,Easing.Linear,()=>{},()=>{},(float _r_)=>{
-			Zangeki.alpha = _r_;
+		});
+		AddAnimationTask("Zangeki",0.5F,0,0,1,0,Easing.Linear,()=>{},()=>{},(float r)=>{
+			Zangeki.alpha = r;
 		},()=>{
 			// Each slash destroys itself once its fade ends, so the spawned copies don't build up
 			// under the parent.

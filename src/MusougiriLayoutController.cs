@@ -15,7 +15,7 @@ public class MusougiriLayoutController : L2_MonoBehaviour {
 	private Transform MusougiriZangekiParentTF;
 	private Transform MusougiriCountTF;
 	private GameObject ResultGO;
-	private bool enbaleClick;
+	private bool enableClick;
 	private UISprite Text1;
 	private UISprite Text2;
 	private UISprite Text3;
@@ -206,18 +206,18 @@ public class MusougiriLayoutController : L2_MonoBehaviour {
 	/**
 	 * 桁数に応じた揺れ数値の更新
 	 */
-	private void CountQuake(int kiriCount_copy) {
+	private void CountQuake(int count) {
 		// Cancels the previous shake so shakes don't stack when cuts come faster than 0.2s.
 		TaskCancel("CountQuake");
 		// For example, 23 sets the ones digit to 3 and the tens digit to 2.
-		Number_1US.spriteName = "Musougiri_Number_" + (kiriCount_copy%10);
-		if(kiriCount_copy >= 10){
-			Number_10US.spriteName = "Musougiri_Number_" + (kiriCount_copy/10);
+		Number_1US.spriteName = "Musougiri_Number_" + (count%10);
+		if(count >= 10){
+			Number_10US.spriteName = "Musougiri_Number_" + (count/10);
 			Number_10US.gameObject.SetActive(true);
 		}
 		AddAnimationTask("CountQuake",0.2F,0,0,0,0,Easing.Linear,null,null,(float r1)=>{
 			int offset = 0;
-			if(kiriCount_copy >= 10){
+			if(count >= 10){
 				// With two digits the counter shifts 100 to the right.
 				offset = 100;
 			}
@@ -345,12 +345,12 @@ public class MusougiriLayoutController : L2_MonoBehaviour {
 		AddAnimationTask("LastFlash",1.0F,0.5F,0.0F,1.0F,0.0F,Easing.Linear,null,null,(float r1)=>{
 			WhiteOut.alpha = r1;
 		},()=>{
-			enbaleClick = true;
+			enableClick = true;
 		});
 		
 		L2.ClickEvent.SetOnClickEvent(ResultGO.transform.Find("Background"),()=>{
 			// Blocks leaving the screen while the reveal flash is still fading.
-			if(!enbaleClick){
+			if(!enableClick){
 				return;
 			}
 			L2.Control.ChangeScene("RaidBossScene","Layout_RaidBoss",true);

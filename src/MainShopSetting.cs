@@ -33,16 +33,14 @@ public class MainShopSetting
 
 	public static Dictionary<string, SettingBase> mainShopSetting;
 
-	// Constructors
 	static MainShopSetting()
 	{
-		Dictionary<SelectedEffective, string> dictionary = new Dictionary<SelectedEffective, string>();
+		EffectiveName = new Dictionary<SelectedEffective, string>();
 		// None maps to an empty label, so styles without a bonus show no text.
-		dictionary.Add(SelectedEffective.None, string.Empty);
-		dictionary.Add(SelectedEffective.ExpUpMini, "タンバリン小UP");
-		EffectiveName = dictionary;
+		EffectiveName.Add(SelectedEffective.None, string.Empty);
+		EffectiveName.Add(SelectedEffective.ExpUpMini, "タンバリン小UP");
 
-		Dictionary<string, SettingBase> dictionary2 = new Dictionary<string, SettingBase>();
+		mainShopSetting = new Dictionary<string, SettingBase>();
 		SettingBase settingBase = new SettingBase();
 		settingBase.UIImageName = "Default";
 		settingBase.PrefabName = "MainShop1Image";
@@ -51,7 +49,7 @@ public class MainShopSetting
 		settingBase.backgroundTextureName = "ItemSelectBacground";
 		// selectedEffective is left at its zero value, None, so the standard style grants no
 		// bonus.
-		dictionary2.Add("Default", settingBase);
+		mainShopSetting.Add("Default", settingBase);
 		settingBase = new SettingBase();
 		settingBase.UIImageName = "Sakura";
 		settingBase.PrefabName = "MainShopSakuraImage";
@@ -59,8 +57,7 @@ public class MainShopSetting
 		settingBase.waiterImageFileName = "Sakura_Waiter";
 		settingBase.backgroundTextureName = "ItemSelectBacgroundSakura";
 		settingBase.selectedEffective = SelectedEffective.ExpUpMini;
-		dictionary2.Add("Sakura", settingBase);
-		mainShopSetting = dictionary2;
+		mainShopSetting.Add("Sakura", settingBase);
 	}
 
 	/// <summary>
@@ -75,16 +72,16 @@ public class MainShopSetting
 			// returned id then reads "Default" rather than the requested one.
 			mainShopId = "Default";
 		}
-		MainShopSetting.SettingBase settingBase = new MainShopSetting.SettingBase();
-		MainShopSetting.SettingBase settingBase2 = mainShopSetting[mainShopId];
+		SettingBase settingBase = new SettingBase();
+		SettingBase entry = mainShopSetting[mainShopId];
 		// Table entries never set id; it is filled in only on the returned copy.
 		settingBase.id = mainShopId;
-		settingBase.UIImageName = settingBase2.UIImageName;
-		settingBase.PrefabName = settingBase2.PrefabName;
-		settingBase.selectedEffective = settingBase2.selectedEffective;
-		settingBase.waiterImageSpriteURL = settingBase2.waiterImageSpriteURL;
-		settingBase.waiterImageFileName = settingBase2.waiterImageFileName;
-		settingBase.backgroundTextureName = settingBase2.backgroundTextureName;
+		settingBase.UIImageName = entry.UIImageName;
+		settingBase.PrefabName = entry.PrefabName;
+		settingBase.selectedEffective = entry.selectedEffective;
+		settingBase.waiterImageSpriteURL = entry.waiterImageSpriteURL;
+		settingBase.waiterImageFileName = entry.waiterImageFileName;
+		settingBase.backgroundTextureName = entry.backgroundTextureName;
 		return settingBase;
 	}
 }
